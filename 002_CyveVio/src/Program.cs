@@ -1,0 +1,151 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+
+namespace CyveVio
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            string thisprocessname = System.Diagnostics.Process.GetCurrentProcess().ProcessName;
+            // Exits when another process with the same name is running, which keeps a single
+            // poller working the queue.
+            if (Process.GetProcesses().Count(p => p.ProcessName == thisprocessname) > 1) return;
+            checkconnection();
+
+            System.Threading.Thread t2 = new System.Threading.Thread(new System.Threading.ThreadStart(PrintOrderBill));
+
+            t2.Start();
+        }
+        private static void checkconnection()
+        {
+            try
+            {
+                global.apppath = System.Reflection.Assembly.GetExecutingAssembly().Location;
+                // Removes the last 15 characters of the executable's full path, assuming the file
+                // name is exactly that long, so the result is the folder with no trailing
+                // backslash.
+                global.apppath = global.apppath.Substring(0, global.apppath.Length - 15);
+                ArrayList arrline = new ArrayList();
+
+                string c, us, p;
+                string line, initialcat;
+                using (StreamReader sr = new StreamReader(global.apppath + "\\startup.sys"))
+                {
+                    while ((line = sr.ReadLine()) != null)
+                    {
+                        arrline.Add(line);
+                    }
+                }
+                // Index 0 of startup.sys is never read; lines 1 to 4 hold catalog, server, user
+                // and password, and a file with fewer than five lines throws and is retried by the
+                // catch below.
+                initialcat = arrline[1].ToString();
+                c = arrline[2].ToString();
+                us = arrline[3].ToString();
+                p = arrline[4].ToString();
+
+                global.MachineName = System.Net.Dns.GetHostName();
+                // Connect Timeout=0 makes Open wait indefinitely instead of failing after the
+                // default timeout.
+                global.connectionstring = "Server= " + c + " ;Initial Catalog=" + initialcat + ";user id = " + us + " ;password=" + p + ";Connect Timeout=0";
+
+                // The password is left out of the logged string.
+                global.writelog("Server= " + c + " ;Initial Catalog=" + initialcat + ";user id = " + us + ";Connect Timeout=0");
+                if (global.conn.State == System.Data.ConnectionState.Closed)
+                {
+                    global.conn.ConnectionString = global.connectionstring;
+                    global.conn.Open();
+                }
+                if (global.conn != null && global.conn.State == System.Data.ConnectionState.Closed)
+                {
+                    System.Threading.Thread.Sleep(2000);
+                }
+            }
+            catch (Exception ex)
+            {
+                System.Threading.Thread.Sleep(3000);
+                global.writelog(ex.Message.ToString());
+                // Retries recursively every three seconds with no limit, so a long outage keeps
+                // deepening the call stack.
+                checkconnection();
+            }
+        }
+        private static void PrintOrderBill()
+        {
+            try
+            {
+                while (true)
+                {
+                    SqlDataAdapter DA = new SqlDataAdapter("Select * from POS_Print_Que", global.conn);
+                    DataSet DS = new DataSet();
+                    DA.Fill(DS);
+                    foreach (DataRow dr in DS.Tables[0].Rows)
+                    {
+                        // Only rows with OB equal to "O" are printed, but every fetched row is
+                        // deleted below, so other entries are discarded unprinted.
+                        if (dr["OB"].ToString() == "O")
+                        {
+                            string rev = dr["Flag"].ToString();
+                            // A Flag of "O" is passed on as an empty string; any other Flag is
+                            // passed through unchanged.
+                            if (rev == "O")
+                            rev = "";
+
+                            Console.WriteLine("KOT Number: " + dr["REF_No"].ToString() + "Printed");
+                            global.writelog("KOT Number: " + dr["REF_No"].ToString() + "Printed");
+                            OrderPrint DB = new OrderPrint();
+                            DB.PrintOrder(Convert.ToDateTime(dr["DT"]), dr["POS_CODE"].ToString(), dr["REF_No"].ToString(), false, rev);
+                        }
+                        #region Delete
+                        SqlCommand cmd = new SqlCommand();
+                        // Deletes by POS code, reference number and OB together, so duplicate
+                        // queue rows with the same three values are removed in one statement.
+                        cmd.CommandText = "Delete From POS_Print_Que where POS_CODE=@PosCode and Ref_No=@RefNo and OB=@OB ";
+                        cmd.Parameters.AddWithValue("@PosCode", dr["POS_CODE"].ToString());
+                        cmd.Parameters.AddWithValue("@RefNo", dr["REF_No"].ToString());
+                        cmd.Parameters.AddWithValue("@OB", dr["OB"].ToString());
+                        cmd.Connection = global.conn;
+                        cmd.ExecuteNonQuery();
+                        #endregion
+                    }
+                    Console.WriteLine("Running.....");
+                    System.Threading.Thread.Sleep(2000);
+                }
+            }
+            catch (Exception ex)
+            {
+                global.writelog("PrintOrderBill: " + ex.Message.ToString());
+                // After reconnecting, polling is not resumed on this thread because the loop has
+                // already exited.
+                checkconnection();
+            }
+        }
+    }
+
+    public static class AsciiControlChars
+    {
+        public const Char Nul = '\x00';
+        public const Char FormFeed = '\x0C';
+        public const Char Escape = '\x1B';
+        public const Char Newline = '\x0A';
+        public const Char GroupSeparator = '\x1D';
+        public const Char HorizontalTab = '\x09';
+        public const Char CarriageReturn = '\x0D';
+        public const Char Cancel = '\x18';
+        public const Char DataLinkEscape = '\x10';
+        public const Char Large = '\x14';
+        public const Char EndOfTransmission = '\x04';
+        public const Char FileSeparator = '\x1C';
+
+        public const Char reverse = '@';
+        public const Char rev = 'Ć';
+        public const Char e = 'ā';
+    }
+   
+}

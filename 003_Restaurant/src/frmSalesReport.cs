@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Restaurant
+{
+    public partial class frmSalesReport : Form
+    {
+    }
+}
