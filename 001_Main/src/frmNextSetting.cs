@@ -1,4 +1,4 @@
-using DbDll;
+using CyveVio;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -36,13 +36,13 @@ namespace Main
             // The statement has no WHERE clause, so every row of POS_Config gets the same three
             // flags. bool.ToString writes "True" or "False", which Convert.ToBoolean reads back on
             // load.
-            globalclass.ExecuteNon(@"update POS_Config set Add_Qty='" + chkAddQty.Checked.ToString() + "',D_Popup='" + chkDayEndPopup.Checked.ToString() + "',B_BillMod='" + chkBillLog.Checked.ToString() + "'");
+            @global.ExecuteNon(@"update POS_Config set Add_Qty='" + chkAddQty.Checked.ToString() + "',D_Popup='" + chkDayEndPopup.Checked.ToString() + "',B_BillMod='" + chkBillLog.Checked.ToString() + "'");
             Close();
         }
 
         private void frmNextSetting_Load(object sender, EventArgs e)
         {
-            DataSet ds = globalclass.GetDataset(@"Select D_Popup,B_BillMod,Add_Qty from POS_Config ","tbl");
+            DataSet ds = @global.GetDataset(@"Select D_Popup,B_BillMod,Add_Qty from POS_Config ","tbl");
             // With several rows, the last row's values win. With no rows, every box keeps its
             // unchecked designer default.
             foreach (DataRow dr in ds.Tables[0].Rows)

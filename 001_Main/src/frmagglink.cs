@@ -6,6 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Main.Swiggy;
+using CyveVio;
 
 namespace Main
 {
@@ -133,7 +134,7 @@ namespace Main
 
         private void bindzpos()
         {
-            DataSet dataset = globalclass.GetDataset("select ID,pos_desc from POS_Pos_mst", "tbl");
+            DataSet dataset = @global.GetDataset("select ID,pos_desc from POS_Pos_mst", "tbl");
             this.cbozomatopos.DataSource = dataset.Tables[0];
             this.cbozomatopos.DisplayMember = "pos_desc";
             this.cbozomatopos.ValueMember = "ID";
@@ -144,7 +145,7 @@ namespace Main
 
         private void bindspos()
         {
-            DataSet dataset = globalclass.GetDataset("select ID,pos_desc from POS_Pos_mst", "tbl");
+            DataSet dataset = @global.GetDataset("select ID,pos_desc from POS_Pos_mst", "tbl");
             this.cboswiggypos.DataSource = dataset.Tables[0];
             this.cboswiggypos.DisplayMember = "pos_desc";
             this.cboswiggypos.ValueMember = "ID";
@@ -153,7 +154,7 @@ namespace Main
 
         private void bindzsett()
         {
-            DataSet dataset = globalclass.GetDataset("select ID,SETT_DESC FROM POS_SETTLEMENT_MST", "TBL");
+            DataSet dataset = @global.GetDataset("select ID,SETT_DESC FROM POS_SETTLEMENT_MST", "TBL");
             this.cbozomatosett.DataSource = dataset.Tables[0];
             this.cbozomatosett.DisplayMember = "SETT_DESC";
             this.cbozomatosett.ValueMember = "ID";
@@ -162,7 +163,7 @@ namespace Main
 
         private void bindswiggysett()
         {
-            DataSet dataset = globalclass.GetDataset("select ID,SETT_DESC FROM POS_SETTLEMENT_MST", "TBL");
+            DataSet dataset = @global.GetDataset("select ID,SETT_DESC FROM POS_SETTLEMENT_MST", "TBL");
             this.cboswiggysett.DataSource = dataset.Tables[0];
             this.cboswiggysett.DisplayMember = "SETT_DESC";
             this.cboswiggysett.ValueMember = "ID";
@@ -175,14 +176,14 @@ namespace Main
             this.bindspos();
             this.bindzsett();
             this.bindswiggysett();
-            DataSet dataset = globalclass.GetDataset("select * from POS_ITEM_MST", "TBL");
+            DataSet dataset = @global.GetDataset("select * from POS_ITEM_MST", "TBL");
             foreach (DataRow row1 in dataset.Tables[0].Rows)
             {
                 string str1 = "";
                 string str2 = "";
                 // If an item has several link rows, the last one read wins. An item with no link
                 // row shows empty Zomato and Swiggy cells.
-                foreach (DataRow row2 in globalclass.GetDataset("Select * from POS_ITEM_LINK where ITEM_CODE='" + SqlText(row1["ID"].ToString()) + "'", "tbl").Tables[0].Rows)
+                foreach (DataRow row2 in @global.GetDataset("Select * from POS_ITEM_LINK where ITEM_CODE='" + SqlText(row1["ID"].ToString()) + "'", "tbl").Tables[0].Rows)
                 {
                     str1 = row2["zomato_id"].ToString();
                     str2 = row2["swiggy_id"].ToString();
@@ -196,7 +197,7 @@ namespace Main
                 });
             }
             // If POS_config holds more than one row, the values from the last row stay on screen.
-            foreach (DataRow row in globalclass.GetDataset("select * from POS_config", "tbl").Tables[0].Rows)
+            foreach (DataRow row in @global.GetDataset("select * from POS_config", "tbl").Tables[0].Rows)
             {
                 if (row["Act_Agg"].ToString() != "")
                     this.chkActivate.Checked = Convert.ToBoolean(row["Act_Agg"]);
@@ -254,17 +255,17 @@ namespace Main
                 // There is no WHERE clause, so every POS_Config row gets these values. Act_Agg is
                 // saved as "True" or "False", which Convert.ToBoolean in the load handler reads
                 // back.
-                globalclass.ExecuteNon("update POS_Config set Act_Agg='" + this.chkActivate.Checked.ToString() + "', Z_RestID='" + SqlText(this.txtzomatorestid.Text) + "',S_RestID='" + SqlText(this.txtswiggyrestid.Text) + "', Z_POS='" + SqlText(this.cbozomatopos.SelectedValue.ToString()) + "',S_POS='" + SqlText(this.cboswiggypos.SelectedValue.ToString()) + "',Z_S='" + SqlText(this.cbozomatosett.SelectedValue.ToString()) + "',S_S='" + SqlText(this.cboswiggysett.SelectedValue.ToString()) + "'");
+                @global.ExecuteNon("update POS_Config set Act_Agg='" + this.chkActivate.Checked.ToString() + "', Z_RestID='" + SqlText(this.txtzomatorestid.Text) + "',S_RestID='" + SqlText(this.txtswiggyrestid.Text) + "', Z_POS='" + SqlText(this.cbozomatopos.SelectedValue.ToString()) + "',S_POS='" + SqlText(this.cboswiggypos.SelectedValue.ToString()) + "',Z_S='" + SqlText(this.cbozomatosett.SelectedValue.ToString()) + "',S_S='" + SqlText(this.cboswiggysett.SelectedValue.ToString()) + "'");
                 // Links are rebuilt from the grid: every stored link is deleted, then one row per
                 // item code is inserted. A failure after this delete leaves only the rows inserted
                 // so far.
-                globalclass.ExecuteNon("Delete From POS_ITEM_LINK");
+                @global.ExecuteNon("Delete From POS_ITEM_LINK");
                 for (int index = 0; index <= this.grd.Rows.Count - 1; ++index)
                 {
                     // Rows with a blank code are skipped, which also drops the grid's empty
                     // new-entry row at the bottom.
                     if (this.grd.Rows[index].Cells[0].FormattedValue.ToString() != "")
-                        globalclass.ExecuteNon("insert into POS_ITEM_LINK(ITEM_CODE,ZOMATO_ID,SWIGGY_ID) VALUES('" + SqlText(this.grd.Rows[index].Cells[0].FormattedValue.ToString()) + "','" + SqlText(this.grd.Rows[index].Cells[2].FormattedValue.ToString()) + "','" + SqlText(this.grd.Rows[index].Cells[3].FormattedValue.ToString()) + "')");
+                        @global.ExecuteNon("insert into POS_ITEM_LINK(ITEM_CODE,ZOMATO_ID,SWIGGY_ID) VALUES('" + SqlText(this.grd.Rows[index].Cells[0].FormattedValue.ToString()) + "','" + SqlText(this.grd.Rows[index].Cells[2].FormattedValue.ToString()) + "','" + SqlText(this.grd.Rows[index].Cells[3].FormattedValue.ToString()) + "')");
                 }
                 this.Close();
             }

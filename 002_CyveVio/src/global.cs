@@ -8,7 +8,7 @@ namespace CyveVio
 	/// Process-wide shared state: one connection and settings for the whole tool, so every caller
 	/// uses the same conn.
 	/// </summary>
-	public class @global
+	public partial class @global
 	{
 		public static System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection();
 		public static string connectionstring = "";
@@ -33,6 +33,20 @@ namespace CyveVio
 			catch (Exception)
 			{
 				return null;
+			}
+		}
+
+		/// <summary>
+		/// Runs a query whose values are passed as @p0, @p1, ... parameters.
+		/// </summary>
+		public static System.Data.DataTable GetTable(string strsql, params object[] values)
+		{
+			using (System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(strsql, conn))
+			{
+				for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+				System.Data.DataTable tbl = new System.Data.DataTable();
+				new System.Data.SqlClient.SqlDataAdapter(cmd).Fill(tbl);
+				return tbl;
 			}
 		}
 

@@ -8,6 +8,7 @@ using System.Data.SqlClient;
 using System.Security.Cryptography;
 
 using System.Linq;
+using CyveVio;
 
 namespace Restaurant
 {
