@@ -97,8 +97,8 @@ namespace CyveVio
                             if (rev == "O")
                             rev = "";
 
-                            Console.WriteLine("KOT Number: " + dr["REF_No"].ToString() + "Printed");
-                            global.writelog("KOT Number: " + dr["REF_No"].ToString() + "Printed");
+                            Console.WriteLine("KOT Number: " + dr["REF_No"].ToString() + " Printed");
+                            global.writelog("KOT Number: " + dr["REF_No"].ToString() + " Printed");
                             OrderPrint DB = new OrderPrint();
                             DB.PrintOrder(Convert.ToDateTime(dr["DT"]), dr["POS_CODE"].ToString(), dr["REF_No"].ToString(), false, rev);
                         }
@@ -121,9 +121,9 @@ namespace CyveVio
             catch (Exception ex)
             {
                 global.writelog("PrintOrderBill: " + ex.Message.ToString());
-                // After reconnecting, polling is not resumed on this thread because the loop has
-                // already exited.
+                // After reconnecting, polling resumes on this thread.
                 checkconnection();
+                PrintOrderBill();
             }
         }
     }
