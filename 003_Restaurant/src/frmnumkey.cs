@@ -23,7 +23,8 @@ namespace Restaurant
                 btn.Click += Key_Click;
                 Controls.Add(btn);
             }
-            Text = @global.objmain.Get_Numkey();
+            // The caller names what is asked after making the pad, so the caption is set on load.
+            Load += (s, e) => Text = @global.objmain.Get_Numkey();
             ClientSize = new Size(190, 214);
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             StartPosition = FormStartPosition.CenterScreen;
