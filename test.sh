@@ -9,4 +9,5 @@ db=$(mktemp -d)/pos.db
 dotnet stubs/SqlServer/bin/SqlServer.dll "$POS_TEST_PORT" "$db" &
 trap 'kill $! 2>/dev/null' EXIT
 sleep 2
-xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Tests.dll -noappdomain -noshadow "$@"
+packages=$(dotnet nuget locals global-packages -l | sed "s/^global-packages: //")
+xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Tests.dll -noappdomain -noshadow "$@"

@@ -20,8 +20,7 @@ namespace CyveVio
         {
             string date = dt.ToString("yyyy/MM/dd");
             string sql = "select p.POS_DESC, p.KOT_Printer from {0} o join POS_POS_MST p on p.ID = o.POSID where o.POSID = @p0 and o.DT = @p1 and o.Order_No = @p2";
-            DataTable order = @global.GetTable(string.Format(sql, "POS_Order_Trn"), posCode, date, orderNo);
-            if (order.Rows.Count == 0) order = @global.GetTable(string.Format(sql, "POS_Order_Trn_His"), posCode, date, orderNo);
+            DataTable order = FromTrnOrHis(sql, "POS_Order_Trn", posCode, date, orderNo);
             if (order.Rows.Count == 0)
             {
                 @global.writelog("KOT Number: " + orderNo + " not found");
@@ -38,6 +37,15 @@ namespace CyveVio
                 kot.AppendLine(dr["ITEM_desc"].ToString().PadRight(26) + Convert.ToDouble(dr["Qty"]).ToString("0.##").PadLeft(6));
             kot.AppendLine(new string('-', 32));
             WriteTicket(kot.ToString(), order.Rows[0]["KOT_Printer"].ToString(), preview);
+        }
+
+        /// <summary>
+        /// Runs the query on the day's table, or on its _His table when the day has moved there.
+        /// </summary>
+        public static DataTable FromTrnOrHis(string sql, string table, params object[] values)
+        {
+            DataTable tbl = @global.GetTable(string.Format(sql, table), values);
+            return tbl.Rows.Count > 0 ? tbl : @global.GetTable(string.Format(sql, table + "_His"), values);
         }
 
         /// <summary>

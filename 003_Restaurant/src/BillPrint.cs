@@ -14,8 +14,7 @@ namespace Restaurant
         {
             string date = dt.ToString("yyyy/MM/dd");
             string sql = "select p.POS_DESC, p.Bill_Printer from {0} b join POS_POS_MST p on p.ID = b.POSID where b.POSID = @p0 and b.DT = @p1 and b.Bill_No = @p2";
-            DataTable bill = @global.GetTable(string.Format(sql, "POS_Bill_Trn"), posCode, date, billNo);
-            if (bill.Rows.Count == 0) bill = @global.GetTable(string.Format(sql, "POS_Bill_Trn_His"), posCode, date, billNo);
+            DataTable bill = OrderPrint.FromTrnOrHis(sql, "POS_Bill_Trn", posCode, date, billNo);
             if (bill.Rows.Count == 0)
             {
                 @global.writelog("Bill Number: " + billNo + " not found");
