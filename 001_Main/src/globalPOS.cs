@@ -50,7 +50,7 @@ namespace CyveVio
                 cmd.Parameters.AddWithValue("@Mode", mode);
                 cmd.Parameters.AddWithValue("@Flag", flag);
                 cmd.Parameters.AddWithValue("@UID", objmain.GetUID());
-                cmd.Parameters.AddWithValue("@Machine", Environment.MachineName);
+                cmd.Parameters.AddWithValue("@Machine", MachineName);
                 cmd.Parameters.AddWithValue("@DT", DateTime.Now.ToString("yyyy/MM/dd"));
                 cmd.Parameters.AddWithValue("@TM", DateTime.Now.ToString("HH:mm:ss"));
                 cmd.ExecuteNonQuery();
