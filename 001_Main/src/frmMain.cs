@@ -46,7 +46,7 @@ namespace Main
         /// </summary>
         public DateTime Get_SYSDATE()
         {
-            return DateTime.ParseExact(@global.GetTable("select SysDate from POS_Config").Rows[0][0].ToString(), "yyyy/MM/dd", null);
+            return DateTime.ParseExact(@global.GetTable("select SysDate from POS_Config").Rows[0][0].ToString(), "yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public bool Get_AdminRights()
