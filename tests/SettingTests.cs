@@ -78,6 +78,11 @@ namespace Tests
                 Pos.Get<ComboBox>(form, "cboswiggysett").SelectedIndex = 0;
                 Pos.Get<TextBox>(form, "txtzomatorestid").Text = "CHANGED";
                 Assert.Equal(new[] { "Zomato Settlement: Zomato Settlement Can't be Blank" }, Pos.Dialogs(() => Pos.Get<Button>(form, "brnsave").PerformClick()));
+                // Text typed that matches no entry leaves none selected (as on Windows: Mono's Text
+                // setter may select one), and is refused as blank.
+                Pos.Get<ComboBox>(form, "cbozomatosett").SelectedIndex = -1;
+                Pos.Get<ComboBox>(form, "cbozomatosett").Text = "Card";
+                Assert.Equal(new[] { "Zomato Settlement: Zomato Settlement Can't be Blank" }, Pos.Dialogs(() => Pos.Get<Button>(form, "brnsave").PerformClick()));
             }
             Assert.NotEqual("CHANGED", Pos.Scalar("select Z_RestID from POS_Config"));
             Assert.Equal(links, Pos.Scalar("select count(*) from POS_ITEM_LINK"));

@@ -61,14 +61,17 @@ namespace Main
         private void btnAggLink_Click(object sender, EventArgs e)
         {
             frmagglink Viw = new frmagglink();
-            // Modal, so this form waits until the link dialog closes.
+            // Modal, so this form waits until the link dialog closes; a closed modal dialog is not
+            // disposed by itself.
             Viw.ShowDialog();
+            Viw.Dispose();
         }
 
         private void btnEditorConfig_Click(object sender, EventArgs e)
         {
             frmEditorConfig Viw = new frmEditorConfig();
             Viw.ShowDialog();
+            Viw.Dispose();
         }
 
         /// <summary>

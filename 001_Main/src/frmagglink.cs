@@ -232,21 +232,22 @@ namespace Main
 
         private void brnsave_Click(object sender, EventArgs e)
         {
-            // These checks test the displayed text rather than SelectedValue. The bind methods
-            // leave each combo on index -1, so an untouched combo fails here.
-            if (this.cbozomatopos.Text == "")
+            // A combo must hold one of its entries: blank text, or text typed that matches no entry
+            // (no SelectedValue), fails here. The bind methods leave each combo on index -1, so an
+            // untouched combo fails too.
+            if (this.cbozomatopos.Text == "" || this.cbozomatopos.SelectedValue == null)
             {
                 MessageBox.Show("Zomato POS Can't be Blank", "Zomato POS");
             }
-            else if (this.cboswiggypos.Text == "")
+            else if (this.cboswiggypos.Text == "" || this.cboswiggypos.SelectedValue == null)
             {
                 MessageBox.Show("Swiggy POS Can't be Blank", "Swiggy POS");
             }
-            else if (this.cbozomatosett.Text == "")
+            else if (this.cbozomatosett.Text == "" || this.cbozomatosett.SelectedValue == null)
             {
                 MessageBox.Show("Zomato Settlement Can't be Blank", "Zomato Settlement");
             }
-            else if (this.cboswiggysett.Text == "")
+            else if (this.cboswiggysett.Text == "" || this.cboswiggysett.SelectedValue == null)
             {
                 MessageBox.Show("Swiggy Settlement Can't be Blank", "Swiggy Settlement");
             }
