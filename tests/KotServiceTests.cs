@@ -2,6 +2,7 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace Tests
@@ -29,6 +30,8 @@ namespace Tests
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             return Process.Start(start);
         }
+
+        static string Logged(string log) => Directory.Exists(log) ? string.Concat(Directory.GetFiles(log).Select(File.ReadAllText)) : "";
 
         [Fact]
         public void TheQueuePrintsEachQueuedOrdersKotOnceAndEmpties()
@@ -66,7 +69,6 @@ namespace Tests
             string dir = Install("outage", port);
             string log = Path.Combine(dir, "..", "Doc");
             if (Directory.Exists(log)) Directory.Delete(log, true);
-            string Logged() => Directory.Exists(log) ? string.Concat(Directory.GetFiles(log).Select(File.ReadAllText)) : "";
             var server = Pos.Stub("SqlServer", port, db);
             server.StandardOutput.ReadLine();
             var service = Run(dir);
@@ -75,7 +77,7 @@ namespace Tests
                 Assert.Equal("Running.....", service.StandardOutput.ReadLine());
                 server.Kill();
                 server.WaitForExit();
-                Pos.WaitFor(() => Logged().Contains("PrintOrderBill: "));
+                Pos.WaitFor(() => Logged(log).Contains("PrintOrderBill: "));
                 server = Pos.Stub("SqlServer", port, db);
                 server.StandardOutput.ReadLine();
                 using (var conn = new SqlConnection("Server=127.0.0.1," + port + ";Initial Catalog=POS;user id=sa;password=pos"))
@@ -91,7 +93,33 @@ namespace Tests
                 server.Kill();
             }
             Assert.Contains("KOT No: 5", File.ReadAllText(Path.Combine(dir, "KOT_1.prn")));
-            Assert.Contains("PrintOrderBill: ", Logged());
+            Assert.Contains("PrintOrderBill: ", Logged(log));
+        }
+
+        [Fact]
+        public void AKotThatFailsToPrintIsTriedAgainAtEachPollUntilItPrints()
+        {
+            Pos.Start("1");
+            string dir = Install("printer", Pos.Port);
+            string log = Path.Combine(dir, "..", "Doc");
+            if (Directory.Exists(log)) Directory.Delete(log, true);
+            Pos.Sql("update POS_POS_MST set KOT_Printer = @p0 where ID = '1'", "later/KOT_1.prn");
+            Pos.Sql("delete from POS_Print_Que");
+            Pos.Sql("insert into POS_Print_Que values ('1', '5', '2026/08/01', 'O', 'O')");
+            var service = Run(dir);
+            try
+            {
+                Pos.WaitFor(() => Logged(log).Contains("PrintOrderBill: "));
+                Thread.Sleep(3000);
+                Directory.CreateDirectory(Path.Combine(dir, "later"));
+                Pos.WaitFor(() => (long)Pos.Scalar("select count(*) from POS_Print_Que") == 0);
+            }
+            finally
+            {
+                service.Kill();
+            }
+            Assert.Contains("KOT No: 5", File.ReadAllText(Path.Combine(dir, "later", "KOT_1.prn")));
+            Assert.InRange(Logged(log).Split('\n').Count(l => l.Contains("PrintOrderBill: ")), 1, 3);
         }
     }
 }

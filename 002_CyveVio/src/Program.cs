@@ -24,6 +24,7 @@ namespace CyveVio
         }
         private static void checkconnection()
         {
+            retry:
             try
             {
                 global.apppath = System.Reflection.Assembly.GetExecutingAssembly().Location;
@@ -71,13 +72,14 @@ namespace CyveVio
             {
                 System.Threading.Thread.Sleep(3000);
                 global.writelog(ex.Message.ToString());
-                // Retries recursively every three seconds with no limit, so a long outage keeps
-                // deepening the call stack.
-                checkconnection();
+                // Retries every three seconds with no limit, on the same stack frame however long
+                // the outage lasts.
+                goto retry;
             }
         }
         private static void PrintOrderBill()
         {
+            poll:
             try
             {
                 while (true)
@@ -121,9 +123,11 @@ namespace CyveVio
             catch (Exception ex)
             {
                 global.writelog("PrintOrderBill: " + ex.Message.ToString());
-                // After reconnecting, polling resumes on this thread.
+                // After reconnecting, polling resumes on this thread, one poll every two seconds
+                // while a print keeps failing.
                 checkconnection();
-                PrintOrderBill();
+                System.Threading.Thread.Sleep(2000);
+                goto poll;
             }
         }
     }

@@ -59,7 +59,7 @@ namespace CyveVio
 
 				//Open the file.
 				System.IO.StreamWriter sw = new System.IO.StreamWriter(logdir + "/CyveVio" + System.DateTime.Now.ToString("ddMMyyyy") + ".txt", true);
-				sw.WriteLine(System.DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss") + " " + msg);
+				sw.WriteLine(System.DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + " " + msg);
 				sw.Close();
 			}
 			catch (Exception)
