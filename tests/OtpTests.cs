@@ -33,7 +33,7 @@ namespace Tests
                         foreach (char digit in typed(otp)) ((Button)numkey.Controls["btn" + digit]).PerformClick();
                         ((Button)numkey.Controls["btnOK"]).PerformClick();
                     };
-                    return Pos.Dialogs(() => Pos.Get<Button>(form, "btnPrint").PerformClick(), pad, pad);
+                    return Pos.Dialogs(() => Pos.Get<Button>(form, "btnPrint").PerformClick(), pad);
                 }
                 finally
                 {
@@ -44,11 +44,12 @@ namespace Tests
         }
 
         [Fact]
-        public void TheRightOtpOnEachPadPrintsTheBill()
+        public void TheRightOtpPrintsTheBill()
         {
             var dialogs = PrintWithOtp("1#1#1", otp => otp, out string[] messages, out string bill);
 
-            Assert.Equal(new[] { "OTP", "OTP" }, dialogs);
+            // One OTP goes to every number, and is asked for once.
+            Assert.Equal(new[] { "OTP" }, dialogs);
             Assert.Equal(new[] { "919000000001", "919000000002" }, messages.Select(m => m.Split('\t')[0]));
             string otp = messages[0].Split(' ').Last();
             Assert.Matches("^[0-9]{6}$", otp);
@@ -64,7 +65,7 @@ namespace Tests
             var dialogs = PrintWithOtp("1#1#1", otp => otp == "000000" ? "111111" : "000000", out string[] messages, out string bill);
 
             Assert.Equal(new[] { "OTP", "Try Again..: Incorrect Otp" }, dialogs);
-            Assert.Single(messages);
+            Assert.Equal(2, messages.Length);
             Assert.False(File.Exists(bill));
             Assert.Null(Pos.Scalar("select Trn_Desc from POS_Transaction_Log"));
         }

@@ -42,6 +42,8 @@ namespace Tests
                 Assert.Contains("800.00", shown);
                 Assert.False(File.Exists(bill));
 
+                // With the outlet box hidden, Print takes the outlet that Show found.
+                Pos.Get<ComboBox>(form, "cboPos").Visible = false;
                 Pos.Get<Button>(form, "btnPrint").PerformClick();
                 string printed = File.ReadAllText(bill);
                 Assert.Equal("\x1b@" + shown + "\x1dV\0", printed);
@@ -92,18 +94,21 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void KotReprintShowsAndPrintsTheOrder()
+        [Theory]
+        [InlineData("KOT Reprint")]
+        [InlineData("Kitchen Reprint")]
+        public void KotReprintShowsAndPrintsTheOrder(string title)
         {
             Pos.Start("1");
             string kot = Pos.TempFile(Printers("kotreprint") + "-kot.prn");
-            using (var form = Pos.Show(new frmBillReprint { Text = "KOT Reprint" }))
+            using (var form = Pos.Show(new frmBillReprint { Text = title }))
             {
                 Assert.Equal("5", Pos.Get<ComboBox>(form, "cboBillNo").Text);
                 string shown = null;
                 Pos.Dialogs(() => Pos.Get<Button>(form, "btnshow").PerformClick(), d => shown = Preview(d));
                 Assert.Contains("KOT No: 5", shown);
                 Assert.Contains("Veg Biryani", shown);
+                Pos.Get<ComboBox>(form, "cboPos").Visible = false;
                 Pos.Get<Button>(form, "btnPrint").PerformClick();
                 Assert.Equal("\x1b@" + shown + "\x1dV\0", File.ReadAllText(kot));
             }

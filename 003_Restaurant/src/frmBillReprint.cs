@@ -45,7 +45,9 @@ namespace Restaurant
 		
 		private void ColorButton()
 		{
-
+			// The gradients drawn last time are released before new ones replace them (btnshow shares btnPrint's).
+			btnclose.BackgroundImage?.Dispose();
+			btnPrint.BackgroundImage?.Dispose();
 
 
 
@@ -166,7 +168,7 @@ namespace Restaurant
                 }
                 else
                 {
-                    DataSet dsV = @global.GetDataset("select Bill_Format from POS_POS_MST where ID='" + strPosCode + "'", "tbl");
+                    DataSet dsV = @global.GetDataset("select Bill_Format,ID from POS_POS_MST where ID='" + strPosCode + "'", "tbl");
                     foreach (DataRow dr in dsV.Tables[0].Rows)
                     {
                         iID = Convert.ToInt32(dr[0]);
@@ -216,7 +218,7 @@ namespace Restaurant
                     else
                     {
 
-                        DataSet dsV = @global.GetDataset("select Bill_Format from POS_POS_MST where ID='" + strPosCode + "'", "tbl");
+                        DataSet dsV = @global.GetDataset("select Bill_Format,ID from POS_POS_MST where ID='" + strPosCode + "'", "tbl");
                         foreach (DataRow dr in dsV.Tables[0].Rows)
                         {
                             iID = Convert.ToInt32(dr[0]);
@@ -295,7 +297,7 @@ namespace Restaurant
                 }
                 else
                 {
-                    DataSet dsV = @global.GetDataset("select Bill_Format from POS_POS_MST where ID='" + strPosCode + "'", "tbl");
+                    DataSet dsV = @global.GetDataset("select Bill_Format,ID from POS_POS_MST where ID='" + strPosCode + "'", "tbl");
                     foreach (DataRow dr in dsV.Tables[0].Rows)
                     {
                         iID = Convert.ToInt32(dr[0]);
@@ -332,7 +334,7 @@ namespace Restaurant
                 else
                 {
 
-                    DataSet dsV = @global.GetDataset("select Bill_Format from POS_POS_MST where ID='" + strPosCode + "'", "tbl");
+                    DataSet dsV = @global.GetDataset("select Bill_Format,ID from POS_POS_MST where ID='" + strPosCode + "'", "tbl");
                     foreach (DataRow dr in dsV.Tables[0].Rows)
                     {
                         iID = Convert.ToInt32(dr[0]);
@@ -392,6 +394,7 @@ namespace Restaurant
                         string[] strMob=strMobNo.Split(',');
                         foreach(string vmob in strMob){
                         @global.sendWhatsappBillReprint(vmob, branch_name, cboBillNo.Text, dTotal.ToString("0.00"), @global.objmain.GetUID(), strrandom);
+                        }
                         @global.objmain.Set_NumkeyVal("");
                         frmnumkey myobjM = new frmnumkey();
                         @global.objmain.Set_TrnType("OTP");
@@ -401,7 +404,6 @@ namespace Restaurant
                         {
                             MessageBox.Show("Incorrect Otp", "Try Again..");
                             return;
-                        }
                         }
                     }
                 }
@@ -430,7 +432,7 @@ namespace Restaurant
 
 		private void btnbillhepsett_Click(object sender, EventArgs e)
 		{
-			if (this.Text == "KOT Reprint")
+			if (this.Text == "KOT Reprint" || this.Text=="Kitchen Reprint")
 			{
                 if (@global.objmain.Get_POSCOUNT() == 1)
                 {
@@ -459,7 +461,7 @@ namespace Restaurant
                     if (dtpDate.Value.ToString("yyyy/MM/dd") == @global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd"))
                         cboBillNo.Text = @global.objmain.Help_OneColum("POS_Bill_Trn", "Bill_No", "Bill Number", "Bill Help", 100, 100, "POSID='" + strPosCode + "' ");
                     else
-                        cboBillNo.Text = @global.objmain.Help_OneColum("POS_Bill_Trn_His", "Bill_No", "Bill Number", "Bill Help", 100, 100, "POSID='" + strPosCode + "'");
+                        cboBillNo.Text = @global.objmain.Help_OneColum("POS_Bill_Trn_His", "Bill_No", "Bill Number", "Bill Help", 100, 100, "POSID='" + strPosCode + "' and DT='" + dtpDate.Value.ToString("yyyy/MM/dd") + "'");
                 }
                 else
                 {
@@ -469,7 +471,7 @@ namespace Restaurant
                     if (dtpDate.Value.ToString("yyyy/MM/dd") == @global.objmain.Get_SYSDATE().ToString("yyyy/MM/dd"))
                         cboBillNo.Text = @global.objmain.Help_OneColum("POS_Bill_Trn", "Bill_No", "Bill Number", "Bill Help", 100, 100, "POSID='" + strBVal + "' ");
                     else
-                        cboBillNo.Text = @global.objmain.Help_OneColum("POS_Bill_Trn_His", "Bill_No", "Bill Number", "Bill Help", 100, 100, "POSID='" + strBVal + "'");
+                        cboBillNo.Text = @global.objmain.Help_OneColum("POS_Bill_Trn_His", "Bill_No", "Bill Number", "Bill Help", 100, 100, "POSID='" + strBVal + "' and DT='" + dtpDate.Value.ToString("yyyy/MM/dd") + "'");
                 }
 			}
 		}
@@ -486,7 +488,7 @@ namespace Restaurant
 		{
 			DataTable tblBill=new DataTable();
 			SqlDataAdapter adap1 = new SqlDataAdapter(); 
-			if (this.Text == "KOT Reprint")
+			if (this.Text == "KOT Reprint" || this.Text=="Kitchen Reprint")
 			{
 				strPosCode = cboPos.SelectedValue.ToString();
                 if (@global.objmain.Get_POSCOUNT() == 1)
