@@ -10,5 +10,5 @@ fi
 dotnet build POS.slnx -v q -nologo
 # Mono names a process after its host binary, so the service runs under a copy of Mono named after
 # it: that way its check for another running copy sees the others, as on Windows.
-ln -f "$(readlink -f "$(command -v mono)")" 002_CyveVio/bin/CyveVioKOT 2>/dev/null \
-  || cp "$(readlink -f "$(command -v mono)")" 002_CyveVio/bin/CyveVioKOT
+ln -f "$(readlink -f "$(command -v mono)")" CyveVio/bin/CyveVioKOT 2>/dev/null \
+  || cp "$(readlink -f "$(command -v mono)")" CyveVio/bin/CyveVioKOT

@@ -18,7 +18,7 @@ namespace Tests
             string dir = Path.Combine(Path.GetTempPath(), "pos-tests", name);
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
             Directory.CreateDirectory(dir);
-            foreach (string file in Directory.GetFiles(Path.Combine(Pos.Repo, "002_CyveVio", "bin"), "CyveVioKOT*"))
+            foreach (string file in Directory.GetFiles(Path.Combine(Pos.Repo, "CyveVio", "bin"), "CyveVioKOT*"))
                 File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
             File.WriteAllText(Path.Combine(dir, "startup.sys"), "\nPOS\n127.0.0.1," + port + "\nsa\npos\n");
             return dir;
