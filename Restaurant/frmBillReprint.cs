@@ -379,7 +379,6 @@ namespace Restaurant
                 }
 
 
-                string strOTPNo = ""; 
                 if (bauth)
                 {
                     string strrandom;
