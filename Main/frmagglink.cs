@@ -26,9 +26,9 @@ namespace Main
         private Button btnfile;
         private Panel panel1;
         private Button btnread;
-        private RadioButton radioButton1;
+        private RadioButton optSwiggy;
         private RadioButton optZomato;
-        private Button brnsave;
+        private Button btnsave;
         private Button btnclose;
         private Label label2;
         private Label label3;
@@ -56,11 +56,9 @@ namespace Main
         private void btnfile_Click(object sender, EventArgs e)
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
-            DialogResult result = openFileDialog.ShowDialog();
-            if (result != DialogResult.OK)
+            if (openFileDialog.ShowDialog() != DialogResult.OK)
                 return;
-            string fileName = openFileDialog.FileName;
-            this.txtFileName.Text = fileName;
+            this.txtFileName.Text = openFileDialog.FileName;
         }
 
         /// <summary>
@@ -76,17 +74,17 @@ namespace Main
                     using (StreamReader streamReader = new StreamReader(this.txtFileName.Text))
                     {
                         dynamic json = JsonConvert.DeserializeObject(streamReader.ReadToEnd());
-                        foreach (dynamic obj1 in json.items.catalogueWrappers)
+                        foreach (dynamic wrapper in json.items.catalogueWrappers)
                         {
-                            dynamic obj2 = obj1.catalogue;
+                            dynamic catalogue = wrapper.catalogue;
                             bool flag = false;
                             for (int index = 0; index <= this.grd.Rows.Count - 1; ++index)
                             {
                                 // Every grid row with this name gets the ID, not just the first
                                 // one.
-                                if (obj2.name.ToString().ToUpper() == this.grd.Rows[index].Cells[1].FormattedValue.ToString().ToUpper())
+                                if (catalogue.name.ToString().ToUpper() == this.grd.Rows[index].Cells[1].FormattedValue.ToString().ToUpper())
                                 {
-                                    this.grd.Rows[index].Cells[2].Value = obj2.catalogueId;
+                                    this.grd.Rows[index].Cells[2].Value = catalogue.catalogueId;
                                     flag = true;
                                 }
                             }
@@ -95,7 +93,7 @@ namespace Main
                                 // The log is opened in append mode in the startup folder, so
                                 // unmatched names build up across reads until the file is deleted.
                                 using (StreamWriter streamWriter = new StreamWriter(Application.StartupPath + "/ZomatoItemImport.txt", true))
-                                    streamWriter.WriteLine(obj2.name.ToString());
+                                    streamWriter.WriteLine(catalogue.name.ToString());
                             }
                         }
                     }
@@ -104,23 +102,22 @@ namespace Main
                 {
                     using (StreamReader streamReader = new StreamReader(this.txtFileName.Text))
                     {
-                        string end = streamReader.ReadToEnd();
-                        foreach (ItemsVo itemsVo in JsonConvert.DeserializeObject<SwiggyRoot>(end).data.menu.items_vo)
+                        foreach (ItemsVo itemsVo in JsonConvert.DeserializeObject<SwiggyRoot>(streamReader.ReadToEnd()).data.menu.items_vo)
                         {
-                            Main.Swiggy.Item obj = itemsVo.item;
+                            Main.Swiggy.Item item = itemsVo.item;
                             bool flag = false;
                             for (int index = 0; index <= this.grd.Rows.Count - 1; ++index)
                             {
-                                if (obj.name.ToString().ToUpper() == this.grd.Rows[index].Cells[1].FormattedValue.ToString().ToUpper())
+                                if (item.name.ToUpper() == this.grd.Rows[index].Cells[1].FormattedValue.ToString().ToUpper())
                                 {
-                                    this.grd.Rows[index].Cells[3].Value = obj.id;
+                                    this.grd.Rows[index].Cells[3].Value = item.id;
                                     flag = true;
                                 }
                             }
                             if (!flag)
                             {
                                 using (StreamWriter streamWriter = new StreamWriter(Application.StartupPath + "/SwiggyItemImport.txt", true))
-                                    streamWriter.WriteLine(obj.name.ToString());
+                                    streamWriter.WriteLine(item.name);
                             }
                         }
                     }
@@ -128,7 +125,7 @@ namespace Main
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString(), "Parse Error");
+                MessageBox.Show(ex.Message, "Parse Error");
             }
         }
 
@@ -177,23 +174,23 @@ namespace Main
             this.bindzsett();
             this.bindswiggysett();
             DataSet dataset = @global.GetDataset("select * from POS_ITEM_MST", "TBL");
-            foreach (DataRow row1 in dataset.Tables[0].Rows)
+            foreach (DataRow itemRow in dataset.Tables[0].Rows)
             {
-                string str1 = "";
-                string str2 = "";
+                string zomatoId = "";
+                string swiggyId = "";
                 // If an item has several link rows, the last one read wins. An item with no link
                 // row shows empty Zomato and Swiggy cells.
-                foreach (DataRow row2 in @global.GetDataset("Select * from POS_ITEM_LINK where ITEM_CODE='" + SqlText(row1["ID"].ToString()) + "'", "tbl").Tables[0].Rows)
+                foreach (DataRow linkRow in @global.GetDataset("Select * from POS_ITEM_LINK where ITEM_CODE='" + SqlText(itemRow["ID"].ToString()) + "'", "tbl").Tables[0].Rows)
                 {
-                    str1 = row2["zomato_id"].ToString();
-                    str2 = row2["swiggy_id"].ToString();
+                    zomatoId = linkRow["zomato_id"].ToString();
+                    swiggyId = linkRow["swiggy_id"].ToString();
                 }
                 this.grd.Rows.Add(new string[4]
                 {
-          row1["ID"].ToString(),
-          row1["ITEM_desc"].ToString(),
-          str1,
-          str2
+          itemRow["ID"].ToString(),
+          itemRow["ITEM_desc"].ToString(),
+          zomatoId,
+          swiggyId
                 });
             }
             // If POS_config holds more than one row, the values from the last row stay on screen.
@@ -291,9 +288,9 @@ namespace Main
             this.btnfile = new Button();
             this.panel1 = new Panel();
             this.btnread = new Button();
-            this.radioButton1 = new RadioButton();
+            this.optSwiggy = new RadioButton();
             this.optZomato = new RadioButton();
-            this.brnsave = new Button();
+            this.btnsave = new Button();
             this.btnclose = new Button();
             this.label2 = new Label();
             this.label3 = new Label();
@@ -349,7 +346,7 @@ namespace Main
             this.btnfile.UseVisualStyleBackColor = true;
             this.btnfile.Click += new EventHandler(this.btnfile_Click);
             this.panel1.Controls.Add(this.btnread);
-            this.panel1.Controls.Add(this.radioButton1);
+            this.panel1.Controls.Add(this.optSwiggy);
             this.panel1.Controls.Add(this.optZomato);
             this.panel1.Location = new Point(59, 64);
             this.panel1.Name = "panel1";
@@ -362,13 +359,13 @@ namespace Main
             this.btnread.Text = "Read";
             this.btnread.UseVisualStyleBackColor = true;
             this.btnread.Click += new EventHandler(this.btnread_Click);
-            this.radioButton1.AutoSize = true;
-            this.radioButton1.Location = new Point(167, 6);
-            this.radioButton1.Name = "radioButton1";
-            this.radioButton1.Size = new Size(73, 21);
-            this.radioButton1.TabIndex = 1;
-            this.radioButton1.Text = "SWIGGY";
-            this.radioButton1.UseVisualStyleBackColor = true;
+            this.optSwiggy.AutoSize = true;
+            this.optSwiggy.Location = new Point(167, 6);
+            this.optSwiggy.Name = "optSwiggy";
+            this.optSwiggy.Size = new Size(73, 21);
+            this.optSwiggy.TabIndex = 1;
+            this.optSwiggy.Text = "SWIGGY";
+            this.optSwiggy.UseVisualStyleBackColor = true;
             this.optZomato.AutoSize = true;
             this.optZomato.Checked = true;
             this.optZomato.Location = new Point(50, 5);
@@ -378,13 +375,13 @@ namespace Main
             this.optZomato.TabStop = true;
             this.optZomato.Text = "ZOMATO";
             this.optZomato.UseVisualStyleBackColor = true;
-            this.brnsave.Location = new Point(391, 660);
-            this.brnsave.Name = "brnsave";
-            this.brnsave.Size = new Size(88, 32);
-            this.brnsave.TabIndex = 5;
-            this.brnsave.Text = "Save";
-            this.brnsave.UseVisualStyleBackColor = true;
-            this.brnsave.Click += new EventHandler(this.brnsave_Click);
+            this.btnsave.Location = new Point(391, 660);
+            this.btnsave.Name = "btnsave";
+            this.btnsave.Size = new Size(88, 32);
+            this.btnsave.TabIndex = 5;
+            this.btnsave.Text = "Save";
+            this.btnsave.UseVisualStyleBackColor = true;
+            this.btnsave.Click += new EventHandler(this.brnsave_Click);
             this.btnclose.Location = new Point(482, 660);
             this.btnclose.Name = "btnclose";
             this.btnclose.Size = new Size(88, 32);
@@ -480,7 +477,7 @@ namespace Main
             this.Controls.Add(this.label3);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.btnclose);
-            this.Controls.Add(this.brnsave);
+            this.Controls.Add(this.btnsave);
             this.Controls.Add(this.panel1);
             this.Controls.Add(this.btnfile);
             this.Controls.Add(this.txtFileName);

@@ -40,7 +40,7 @@ namespace Tests
                 Assert.Equal("Paneer Tikka|Z101|S101", grd.Rows[0].Cells[1].Value + "|" + grd.Rows[0].Cells[2].Value + "|" + grd.Rows[0].Cells[3].Value);
                 Pos.Get<TextBox>(form, "txtFileName").Text = zomato;
                 Pos.Get<Button>(form, "btnread").PerformClick();
-                Pos.Get<RadioButton>(form, "radioButton1").Checked = true;
+                Pos.Get<RadioButton>(form, "optSwiggy").Checked = true;
                 Pos.Get<TextBox>(form, "txtFileName").Text = swiggy;
                 Pos.Get<Button>(form, "btnread").PerformClick();
                 Assert.Equal("Z-1", grd.Rows[0].Cells[2].Value.ToString());
@@ -50,7 +50,7 @@ namespace Tests
                 Pos.Get<ComboBox>(form, "cbozomatosett").SelectedIndex = 1;
                 Pos.Get<ComboBox>(form, "cboswiggysett").SelectedIndex = 1;
                 Pos.Get<TextBox>(form, "txtzomatorestid").Text = "R1";
-                Pos.Get<Button>(form, "brnsave").PerformClick();
+                Pos.Get<Button>(form, "btnsave").PerformClick();
             }
             Assert.Equal("Cold Coffee", File.ReadAllText(Path.Combine(Application.StartupPath, "ZomatoItemImport.txt")).Trim());
             Assert.Equal("Lassi", File.ReadAllText(Path.Combine(Application.StartupPath, "SwiggyItemImport.txt")).Trim());
@@ -77,12 +77,12 @@ namespace Tests
                 Pos.Get<ComboBox>(form, "cbozomatosett").Text = "";
                 Pos.Get<ComboBox>(form, "cboswiggysett").SelectedIndex = 0;
                 Pos.Get<TextBox>(form, "txtzomatorestid").Text = "CHANGED";
-                Assert.Equal(new[] { "Zomato Settlement: Zomato Settlement Can't be Blank" }, Pos.Dialogs(() => Pos.Get<Button>(form, "brnsave").PerformClick()));
+                Assert.Equal(new[] { "Zomato Settlement: Zomato Settlement Can't be Blank" }, Pos.Dialogs(() => Pos.Get<Button>(form, "btnsave").PerformClick()));
                 // Text typed that matches no entry leaves none selected (as on Windows: Mono's Text
                 // setter may select one), and is refused as blank.
                 Pos.Get<ComboBox>(form, "cbozomatosett").SelectedIndex = -1;
                 Pos.Get<ComboBox>(form, "cbozomatosett").Text = "Card";
-                Assert.Equal(new[] { "Zomato Settlement: Zomato Settlement Can't be Blank" }, Pos.Dialogs(() => Pos.Get<Button>(form, "brnsave").PerformClick()));
+                Assert.Equal(new[] { "Zomato Settlement: Zomato Settlement Can't be Blank" }, Pos.Dialogs(() => Pos.Get<Button>(form, "btnsave").PerformClick()));
             }
             Assert.NotEqual("CHANGED", Pos.Scalar("select Z_RestID from POS_Config"));
             Assert.Equal(links, Pos.Scalar("select count(*) from POS_ITEM_LINK"));
