@@ -24,7 +24,7 @@ namespace Restaurant
 		private System.Windows.Forms.DateTimePicker dtpDate;
 		private System.Windows.Forms.ComboBox cboBillNo;
 		private System.Windows.Forms.Button btnshow,btnPrint,btnclose;
-        private Button btnbillhepsett;
+        private Button btnBillHelp;
         /// <summary>
         /// Required designer variable.
         /// </summary>
@@ -75,14 +75,14 @@ namespace Restaurant
 
                 }
             }
-            btnclose.BackgroundImage = (Image)bmp;
+            btnclose.BackgroundImage = bmp;
 			btnclose.ForeColor=Color.White;		
 
-			btnPrint.BackgroundImage=(Image)bmp1;
+			btnPrint.BackgroundImage=bmp1;
 			btnPrint.ForeColor=@global.objmain.Get_btnForecolor();
 
 
-			btnshow.BackgroundImage=(Image)bmp1;
+			btnshow.BackgroundImage=bmp1;
 			btnshow.ForeColor=@global.objmain.Get_btnForecolor();
 
 
@@ -154,13 +154,13 @@ namespace Restaurant
 
 			if (this.Text == "KOT Reprint" || this.Text == "Kitchen Reprint")
 			{
-				int iID = 0;
+				int iBillFormat = 0;
                 if (cboPos.Visible)
                 {
                     DataSet dsV = @global.GetDataset("select Bill_Format,ID from POS_POS_MST where ID='" + cboPos.SelectedValue.ToString() + "'", "tbl");
                     foreach (DataRow dr in dsV.Tables[0].Rows)
                     {
-                        iID = Convert.ToInt32(dr[0]);
+                        iBillFormat = Convert.ToInt32(dr[0]);
                         strPosCode = dr[1].ToString();
 
 
@@ -171,7 +171,7 @@ namespace Restaurant
                     DataSet dsV = @global.GetDataset("select Bill_Format,ID from POS_POS_MST where ID='" + strPosCode + "'", "tbl");
                     foreach (DataRow dr in dsV.Tables[0].Rows)
                     {
-                        iID = Convert.ToInt32(dr[0]);
+                        iBillFormat = Convert.ToInt32(dr[0]);
                         strPosCode = dr[1].ToString();
                     }
                 }	
@@ -204,13 +204,13 @@ namespace Restaurant
 				}
 				else
 				{
-					int iID = 0;
+					int iBillFormat = 0;
                     if (cboPos.Visible)
                     {
                         DataSet dsV = @global.GetDataset("select Bill_Format,ID from POS_POS_MST where ID='" + cboPos.SelectedValue.ToString() + "'", "tbl");
                         foreach (DataRow dr in dsV.Tables[0].Rows)
                         {
-                            iID = Convert.ToInt32(dr[0]);
+                            iBillFormat = Convert.ToInt32(dr[0]);
                             strPosCode = dr[1].ToString();
 
                         }
@@ -221,7 +221,7 @@ namespace Restaurant
                         DataSet dsV = @global.GetDataset("select Bill_Format,ID from POS_POS_MST where ID='" + strPosCode + "'", "tbl");
                         foreach (DataRow dr in dsV.Tables[0].Rows)
                         {
-                            iID = Convert.ToInt32(dr[0]);
+                            iBillFormat = Convert.ToInt32(dr[0]);
                             strPosCode = dr[1].ToString();
                         }
                     }
@@ -235,7 +235,7 @@ namespace Restaurant
                     {
                         myclass.PrintBill(dtpDate.Value, cboPos.SelectedValue.ToString(), cboBillNo.Text, true);
                     }
-                    switch (iID)
+                    switch (iBillFormat)
 					{
 						case 2:
 						case 6:
@@ -254,7 +254,7 @@ namespace Restaurant
 		{
 			if (cboPos.Text != "")
 			{
-				if (Convert.ToInt32(cboPos.SelectedIndex) == -1)
+				if (cboPos.SelectedIndex == -1)
 				{
 					MessageBox.Show("Incorrect Outlet","Wrong Input");
 					cboPos.Text = "";							
@@ -266,7 +266,7 @@ namespace Restaurant
 		{
 			if (cboBillNo.Text != "")
 			{
-				if (Convert.ToInt32(cboBillNo.SelectedIndex) == -1)
+				if (cboBillNo.SelectedIndex == -1)
 				{
 					MessageBox.Show("Incorrect Bill Number","Wrong Input");
 					cboBillNo.Text = "";				
@@ -280,7 +280,7 @@ namespace Restaurant
 
 		private void btnPrint_Click(object sender, System.EventArgs e)
 		{
-			int iID = 0;
+			int iBillFormat = 0;
 
             if (this.Text == "KOT Reprint" || this.Text == "Kitchen Reprint")
 			{
@@ -289,7 +289,7 @@ namespace Restaurant
                     DataSet dsV = @global.GetDataset("select Bill_Format,ID from POS_POS_MST where ID='" + cboPos.SelectedValue.ToString() + "'", "tbl");
                     foreach (DataRow dr in dsV.Tables[0].Rows)
                     {
-                        iID = Convert.ToInt32(dr[0]);
+                        iBillFormat = Convert.ToInt32(dr[0]);
                         strPosCode = dr[1].ToString();
 
 
@@ -300,7 +300,7 @@ namespace Restaurant
                     DataSet dsV = @global.GetDataset("select Bill_Format,ID from POS_POS_MST where ID='" + strPosCode + "'", "tbl");
                     foreach (DataRow dr in dsV.Tables[0].Rows)
                     {
-                        iID = Convert.ToInt32(dr[0]);
+                        iBillFormat = Convert.ToInt32(dr[0]);
                         strPosCode = dr[1].ToString();
                     }
                 }
@@ -326,7 +326,7 @@ namespace Restaurant
                     DataSet dsV = @global.GetDataset("select Bill_Format,ID from POS_POS_MST where ID='" + cboPos.SelectedValue.ToString() + "'", "tbl");
                     foreach (DataRow dr in dsV.Tables[0].Rows)
                     {
-                        iID = Convert.ToInt32(dr[0]);
+                        iBillFormat = Convert.ToInt32(dr[0]);
                         strPosCode = dr[1].ToString();
 
                     }
@@ -337,7 +337,7 @@ namespace Restaurant
                     DataSet dsV = @global.GetDataset("select Bill_Format,ID from POS_POS_MST where ID='" + strPosCode + "'", "tbl");
                     foreach (DataRow dr in dsV.Tables[0].Rows)
                     {
-                        iID = Convert.ToInt32(dr[0]);
+                        iBillFormat = Convert.ToInt32(dr[0]);
                         strPosCode = dr[1].ToString();
                     }
                 }
@@ -357,8 +357,8 @@ namespace Restaurant
 				}
 
 
-				DataSet dsperoset = @global.GetDataset("select * from POS_config", "tbl");
-				foreach (DataRow dr in dsperoset.Tables[0].Rows)
+				DataSet dsConfig = @global.GetDataset("select * from POS_config", "tbl");
+				foreach (DataRow dr in dsConfig.Tables[0].Rows)
 				{
 
 
@@ -422,14 +422,14 @@ namespace Restaurant
 
 		private void frmBillReprint_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			if (e.KeyChar == 27)
+			if (e.KeyChar == AsciiControlChars.Escape)
 			{						
 				if (MessageBox.Show("Sure to Exit", "Exit", MessageBoxButtons.YesNo) == DialogResult.Yes)			
 					this.Close();
 			}
 		}
 
-		private void btnbillhepsett_Click(object sender, EventArgs e)
+		private void btnBillHelp_Click(object sender, EventArgs e)
 		{
 			if (this.Text == "KOT Reprint" || this.Text=="Kitchen Reprint")
 			{
@@ -478,7 +478,7 @@ namespace Restaurant
 		private void cboBillNo_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.F1)
-				btnbillhepsett_Click(this, new EventArgs());
+				btnBillHelp_Click(this, new EventArgs());
 			if (e.KeyCode == Keys.Return)
 				btnshow.Focus();
 		}
@@ -621,7 +621,7 @@ namespace Restaurant
             this.btnshow = new System.Windows.Forms.Button();
             this.btnPrint = new System.Windows.Forms.Button();
             this.btnclose = new System.Windows.Forms.Button();
-            this.btnbillhepsett = new System.Windows.Forms.Button();
+            this.btnBillHelp = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // label1
@@ -750,25 +750,25 @@ namespace Restaurant
             this.btnclose.Enter += new System.EventHandler(this.btnclose_Enter);
             this.btnclose.Leave += new System.EventHandler(this.btnclose_Leave);
             // 
-            // btnbillhepsett
+            // btnBillHelp
             // 
-            this.btnbillhepsett.BackColor = System.Drawing.Color.White;
-            this.btnbillhepsett.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.btnbillhepsett.ForeColor = System.Drawing.Color.Black;
-            this.btnbillhepsett.Image = ((System.Drawing.Image)(resources.GetObject("btnbillhepsett.Image")));
-            this.btnbillhepsett.Location = new System.Drawing.Point(312, 140);
-            this.btnbillhepsett.Name = "btnbillhepsett";
-            this.btnbillhepsett.Size = new System.Drawing.Size(30, 24);
-            this.btnbillhepsett.TabIndex = 96;
-            this.btnbillhepsett.UseVisualStyleBackColor = false;
-            this.btnbillhepsett.Click += new System.EventHandler(this.btnbillhepsett_Click);
+            this.btnBillHelp.BackColor = System.Drawing.Color.White;
+            this.btnBillHelp.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnBillHelp.ForeColor = System.Drawing.Color.Black;
+            this.btnBillHelp.Image = ((System.Drawing.Image)(resources.GetObject("btnBillHelp.Image")));
+            this.btnBillHelp.Location = new System.Drawing.Point(312, 140);
+            this.btnBillHelp.Name = "btnBillHelp";
+            this.btnBillHelp.Size = new System.Drawing.Size(30, 24);
+            this.btnBillHelp.TabIndex = 96;
+            this.btnBillHelp.UseVisualStyleBackColor = false;
+            this.btnBillHelp.Click += new System.EventHandler(this.btnBillHelp_Click);
             // 
             // frmBillReprint
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 14F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(444, 428);
-            this.Controls.Add(this.btnbillhepsett);
+            this.Controls.Add(this.btnBillHelp);
             this.Controls.Add(this.btnclose);
             this.Controls.Add(this.btnPrint);
             this.Controls.Add(this.btnshow);

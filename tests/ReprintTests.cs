@@ -81,7 +81,7 @@ namespace Tests
                 Pos.Call(form, "cboBillNo_Enter");
                 Assert.Equal("11", cboBillNo.Text);
                 cboBillNo.Text = "";
-                var help = Pos.Dialogs(() => Pos.Call(form, "btnbillhepsett_Click"), lookup =>
+                var help = Pos.Dialogs(() => Pos.Call(form, "btnBillHelp_Click"), lookup =>
                 {
                     var list = lookup.Controls.OfType<ListView>().Single();
                     Assert.Equal("Bill Number", list.Columns[0].Text);
