@@ -34,7 +34,7 @@ namespace CyveVio
                 global.apppath = global.apppath.Substring(0, global.apppath.Length - 15);
                 ArrayList arrline = new ArrayList();
 
-                string c, us, p;
+                string server, user, password;
                 string line, initialcat;
                 using (StreamReader sr = new StreamReader(global.apppath + "\\startup.sys"))
                 {
@@ -47,17 +47,17 @@ namespace CyveVio
                 // and password, and a file with fewer than five lines throws and is retried by the
                 // catch below.
                 initialcat = arrline[1].ToString();
-                c = arrline[2].ToString();
-                us = arrline[3].ToString();
-                p = arrline[4].ToString();
+                server = arrline[2].ToString();
+                user = arrline[3].ToString();
+                password = arrline[4].ToString();
 
                 global.MachineName = System.Net.Dns.GetHostName();
                 // Connect Timeout=0 makes Open wait indefinitely instead of failing after the
                 // default timeout.
-                global.connectionstring = "Server= " + c + " ;Initial Catalog=" + initialcat + ";user id = " + us + " ;password=" + p + ";Connect Timeout=0";
+                global.connectionstring = "Server= " + server + " ;Initial Catalog=" + initialcat + ";user id = " + user + " ;password=" + password + ";Connect Timeout=0";
 
                 // The password is left out of the logged string.
-                global.writelog("Server= " + c + " ;Initial Catalog=" + initialcat + ";user id = " + us + ";Connect Timeout=0");
+                global.writelog("Server= " + server + " ;Initial Catalog=" + initialcat + ";user id = " + user + ";Connect Timeout=0");
                 if (global.conn.State == System.Data.ConnectionState.Closed)
                 {
                     global.conn.ConnectionString = global.connectionstring;
@@ -71,7 +71,7 @@ namespace CyveVio
             catch (Exception ex)
             {
                 System.Threading.Thread.Sleep(3000);
-                global.writelog(ex.Message.ToString());
+                global.writelog(ex.Message);
                 // Retries every three seconds with no limit, on the same stack frame however long
                 // the outage lasts.
                 goto retry;
@@ -101,8 +101,8 @@ namespace CyveVio
 
                             Console.WriteLine("KOT Number: " + dr["REF_No"].ToString() + " Printed");
                             global.writelog("KOT Number: " + dr["REF_No"].ToString() + " Printed");
-                            OrderPrint DB = new OrderPrint();
-                            DB.PrintOrder(Convert.ToDateTime(dr["DT"]), dr["POS_CODE"].ToString(), dr["REF_No"].ToString(), false, rev);
+                            OrderPrint orderPrint = new OrderPrint();
+                            orderPrint.PrintOrder(Convert.ToDateTime(dr["DT"]), dr["POS_CODE"].ToString(), dr["REF_No"].ToString(), false, rev);
                         }
                         #region Delete
                         SqlCommand cmd = new SqlCommand();
@@ -122,7 +122,7 @@ namespace CyveVio
             }
             catch (Exception ex)
             {
-                global.writelog("PrintOrderBill: " + ex.Message.ToString());
+                global.writelog("PrintOrderBill: " + ex.Message);
                 // After reconnecting, polling resumes on this thread, one poll every two seconds
                 // while a print keeps failing.
                 checkconnection();
