@@ -60,18 +60,18 @@ namespace Main
 
         private void btnAggLink_Click(object sender, EventArgs e)
         {
-            frmagglink Viw = new frmagglink();
+            frmagglink frm = new frmagglink();
             // Modal, so this form waits until the link dialog closes; a closed modal dialog is not
             // disposed by itself.
-            Viw.ShowDialog();
-            Viw.Dispose();
+            frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void btnEditorConfig_Click(object sender, EventArgs e)
         {
-            frmEditorConfig Viw = new frmEditorConfig();
-            Viw.ShowDialog();
-            Viw.Dispose();
+            frmEditorConfig frm = new frmEditorConfig();
+            frm.ShowDialog();
+            frm.Dispose();
         }
 
         /// <summary>
