@@ -486,7 +486,7 @@ namespace Restaurant
 		private void cboBillNo_Enter(object sender, EventArgs e)
 		{
 			DataTable tblBill=new DataTable();
-			SqlDataAdapter adap1 = new SqlDataAdapter(); 
+			SqlDataAdapter adap1;
 			if (this.Text == "KOT Reprint" || this.Text=="Kitchen Reprint")
 			{
 				strPosCode = cboPos.SelectedValue.ToString();
